@@ -1,0 +1,8 @@
+using Sunny.UI;
+
+namespace Obsalin.Shared
+{
+    public class FrmWithCallBack : UIForm
+    {
+    }
+}
