@@ -41,21 +41,14 @@ namespace Microsoft.Web.WebView2.Core
         public int StatusCode { get; set; }
     }
 
-    public class CoreWebView2WebResourceRequest
-    {
-        public string Uri { get; set; }
-    }
-
     public class CoreWebView2WebResourceRequestedEventArgs : EventArgs
     {
-        public CoreWebView2WebResourceRequest Request { get; set; }
         public CoreWebView2WebResourceResponse Response { get; set; }
     }
 
     public class CoreWebView2NavigationCompletedEventArgs : EventArgs
     {
         public bool IsSuccess { get; set; }
-        public int HttpStatusCode { get; set; }
     }
 
     public class CoreWebView2
@@ -75,13 +68,13 @@ namespace Microsoft.Web.WebView2.Core
         // Loads the page off the UI thread, then raises NavigationCompleted back on it.
         public async void Navigate(string uri)
         {
-            var request = new CoreWebView2WebResourceRequestedEventArgs { Request = new CoreWebView2WebResourceRequest { Uri = uri } };
+            var request = new CoreWebView2WebResourceRequestedEventArgs();
             if (filters.Exists(filter => filter.IsMatch(uri)))
                 WebResourceRequested?.Invoke(this, request);
             var response = request.Response ?? await Task.Run(() => Load(uri));
             text = response.Content == null ? "" : new StreamReader(response.Content).ReadToEnd();
             var status = response.StatusCode;
-            NavigationCompleted?.Invoke(this, new CoreWebView2NavigationCompletedEventArgs { IsSuccess = status >= 200 && status < 300, HttpStatusCode = status });
+            NavigationCompleted?.Invoke(this, new CoreWebView2NavigationCompletedEventArgs { IsSuccess = status >= 200 && status < 300 });
         }
 
         private static CoreWebView2WebResourceResponse Load(string uri)
