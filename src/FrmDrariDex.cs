@@ -147,11 +147,9 @@ namespace Obsalin
 
         private void ApplyFilterUrls()
         {
-            var has_filter_urls = string.IsNullOrEmpty(Session.Cfg.FilterUrls);
-            if (has_filter_urls is false)
+            if (string.IsNullOrEmpty(Session.Cfg.FilterUrls) is false)
             {
-                var filter_url = Session.Cfg.FilterUrls.Split("췛");
-                Browser.InitFilterUrl(filter_url, CoreWebView2WebResourceContext.All);
+                Browser.InitFilterUrl(Session.Cfg.FilterUrls.Split("췛"), CoreWebView2WebResourceContext.All);
             }
         }
 
